@@ -118,7 +118,7 @@ namespace EmbFlashPlugin
         {
             get
             {
-                return m_properties.GetString(ALIGN, "Medium");
+                return m_properties.GetString(ALIGN, "Middle");
             }
             set
             {
