@@ -1,10 +1,13 @@
 using System;
+using System.IO;
+using System.Net;
 using System.Windows.Forms;
 
 namespace EmbFlashPlugin
 {
 	/// <summary>
-	/// Insert dialog: the display fields in an EmbFlashControl and the FTP settings beside them.
+	/// Insert dialog: the display fields in an EmbFlashControl, the FTP settings beside them, and an
+	/// Upload button that puts a local Flash file on the FTP server and makes it the Source.
 	/// </summary>
 	public class EmbFlashInsertForm : Form
 	{
@@ -17,6 +20,8 @@ namespace EmbFlashPlugin
 		private System.Windows.Forms.TextBox textBoxFTPLogin;
 		private System.Windows.Forms.Label labelFTPPwd;
 		private System.Windows.Forms.TextBox textBoxFTPPwd;
+		private System.Windows.Forms.Button buttonUpload;
+		private System.Windows.Forms.OpenFileDialog openFileDialogFlash;
 		private System.Windows.Forms.Button buttonOK;
 		private System.Windows.Forms.Button buttonCancel;
 		private System.ComponentModel.Container components = null;
@@ -46,6 +51,8 @@ namespace EmbFlashPlugin
 			this.textBoxFTPLogin = new System.Windows.Forms.TextBox();
 			this.labelFTPPwd = new System.Windows.Forms.Label();
 			this.textBoxFTPPwd = new System.Windows.Forms.TextBox();
+			this.buttonUpload = new System.Windows.Forms.Button();
+			this.openFileDialogFlash = new System.Windows.Forms.OpenFileDialog();
 			this.buttonOK = new System.Windows.Forms.Button();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -118,6 +125,20 @@ namespace EmbFlashPlugin
 			this.textBoxFTPPwd.TabIndex = 4;
 			this.textBoxFTPPwd.UseSystemPasswordChar = true;
 			// 
+			// buttonUpload
+			// 
+			this.buttonUpload.Location = new System.Drawing.Point(224, 223);
+			this.buttonUpload.Name = "buttonUpload";
+			this.buttonUpload.Size = new System.Drawing.Size(90, 26);
+			this.buttonUpload.TabIndex = 5;
+			this.buttonUpload.Text = "Upload...";
+			this.buttonUpload.UseVisualStyleBackColor = true;
+			this.buttonUpload.Click += new System.EventHandler(this.buttonUpload_Click);
+			// 
+			// openFileDialogFlash
+			// 
+			this.openFileDialogFlash.Filter = "Flash files (*.swf)|*.swf";
+			// 
 			// buttonOK
 			// 
 			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -145,6 +166,7 @@ namespace EmbFlashPlugin
 			this.ClientSize = new System.Drawing.Size(404, 436);
 			this.Controls.Add(this.buttonCancel);
 			this.Controls.Add(this.buttonOK);
+			this.Controls.Add(this.buttonUpload);
 			this.Controls.Add(this.textBoxFTPPwd);
 			this.Controls.Add(this.labelFTPPwd);
 			this.Controls.Add(this.textBoxFTPLogin);
@@ -164,6 +186,40 @@ namespace EmbFlashPlugin
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
+		}
+
+		private void buttonUpload_Click(object sender, EventArgs e)
+		{
+			if (openFileDialogFlash.ShowDialog(this) == DialogResult.OK)
+				UploadFlash(openFileDialogFlash.FileName);
+		}
+
+		/// <summary>
+		/// Uploads the file to the FTP host and directory with the FTP login and password. Only a
+		/// finished upload changes the Source; a failure is shown and the Source stays as it was.
+		/// </summary>
+		public void UploadFlash(string fileName)
+		{
+			// The directory and the file name are joined by one '/', so "/" and "/flash/" both work.
+			string path = FTPHost + FTPDir.TrimEnd('/') + "/" + Path.GetFileName(fileName);
+			try
+			{
+				FtpWebRequest request = (FtpWebRequest)WebRequest.Create("ftp://" + path);
+				request.Method = WebRequestMethods.Ftp.UploadFile;
+				request.Credentials = new NetworkCredential(FTPLogin, FTPPwd);
+				byte[] data = File.ReadAllBytes(fileName);
+				request.ContentLength = data.Length;
+				using (Stream stream = request.GetRequestStream())
+				{
+					stream.Write(data, 0, data.Length);
+				}
+				request.GetResponse().Close();
+				FlashSrc = "http://" + path;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, "The upload failed: " + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		/********************************/

@@ -15,7 +15,8 @@ namespace EmbFlashPlugin.Tests
         public static readonly string[] Keys = { "Src", "Quality", "BgColor", "Width", "Height", "Name", "Align", "FTPLogin", "FTPPwd", "FTPDir", "FTPHost" };
 
         // Answers the next window that opens: answer is offered each open window until it takes one.
-        public static void WhenShown(Func<Form, bool> answer)
+        // Disposing the result stops waiting, so an unanswered wait can't answer a later test's window.
+        public static Timer WhenShown(Func<Form, bool> answer)
         {
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -31,6 +32,7 @@ namespace EmbFlashPlugin.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
     }
 }

@@ -11,15 +11,15 @@ namespace EmbFlashPlugin.Tests
         {
             SmartEmbFlashPlugin plugin = new SmartEmbFlashPlugin();
             plugin.Initialize(options);
-            Host.WhenShown(form =>
+            using (Host.WhenShown(form =>
             {
                 EmbFlashInsertForm dialog = form as EmbFlashInsertForm;
                 if (dialog == null)
                     return false;
                 answer(dialog).PerformClick();
                 return true;
-            });
-            return plugin.CreateContent(null, item);
+            }))
+                return plugin.CreateContent(null, item);
         }
 
         [Fact]
