@@ -78,5 +78,16 @@ namespace EmbFlashPlugin.Tests
                 Assert.Null(options.GetString(key, null));
             }
         }
+
+        [Fact]
+        public void FreshDefaultsAnsweredOkStoreTheMiddleAlign()
+        {
+            MemorySmartContent item = new MemorySmartContent();
+
+            DialogResult result = Insert(new MemoryProperties(), item, dialog => dialog.AcceptButton);
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("Middle", item.Properties.GetString("Align", null));
+        }
     }
 }
