@@ -21,6 +21,10 @@ namespace EmbFlashPlugin
         /// dialog is seeded with.
         /// </summary>
         private EmbFlashSettings m_defaultSettings;
+        /// <summary>
+        /// True while the control is filled from a newly selected item.
+        /// </summary>
+        private bool m_filling;
 
         public SmartEmbFlashContentEditor(ISmartContentEditorSite contentEditorSite,
                                           EmbFlashSettings defaultSettings)
@@ -70,12 +74,12 @@ namespace EmbFlashPlugin
         protected override void OnSelectedContentChanged()
         {
             base.OnSelectedContentChanged();
-            // This must be assigned before the control is filled. Each setter below changes a
-            // control's text or selection, which can raise EmbSettingsChanged, and the handler
-            // writes into m_settings.
+            // Each setter below changes a control's text or selection, which can raise
+            // EmbSettingsChanged. Filling is no edit, so m_filling makes the handler ignore it.
             m_settings = new EmbFlashSettings(SelectedContent.Properties);
 
             // update the tab with the settings
+            m_filling = true;
             embFlashControl1.FlashSrc = m_settings.Src;
             embFlashControl1.FlashQuality = m_settings.Quality;
             embFlashControl1.FlashBgColor = m_settings.BgColor;
@@ -83,11 +87,14 @@ namespace EmbFlashPlugin
             embFlashControl1.FlashHeight = m_settings.Height;
             embFlashControl1.FlashName = m_settings.Name;
             embFlashControl1.FlashAlign = m_settings.Align;
+            m_filling = false;
         }
 
         // this function is called when flash settings are changed
         private void embFlashControl1_SettingsChanged(object sender, EmbFlashControlEvent ev)
         {
+            if (m_filling)
+                return;
             switch (ev.EmbType)
             {
                 case EmbFlashControlEvent.EventType.E_SRC:
