@@ -326,7 +326,7 @@ namespace EmbFlashPlugin
 
 		private void buttonBgColorChange_Click(object sender, System.EventArgs e)
 		{
-			// open a color dialog box to hep select a color
+			// open a color dialog box to help select a color
 			if (colorDialogBgColor.ShowDialog() == DialogResult.OK)
 			{
 				// convert the selected BgColor to hex.

@@ -18,7 +18,7 @@ namespace EmbFlashPlugin
            
         }
 
-        //initiznialize the plugin
+        //initialize the plugin
         public override void Initialize(IProperties pluginOptions)
         {
             base.Initialize(pluginOptions);
