@@ -330,12 +330,12 @@ namespace EmbFlashPlugin
 			if (colorDialogBgColor.ShowDialog() == DialogResult.OK)
 			{
 				// convert the selected BgColor to hex.
-				Color cl = colorDialogBgColor.Color;
+				Color color = colorDialogBgColor.Color;
 				// Packs the colour into 24 bits, red highest. For R=255, G=128, B=0 this gives
 				// 0xFF8000.
-				int i = (cl.R << 16) | (cl.G << 8) | cl.B;
+				int rgb = (color.R << 16) | (color.G << 8) | color.B;
 				// X6 pads to six upper-case hex digits. R=0, G=0, B=15 gives "#00000F".
-				textBoxBgColor.Text = "#" + i.ToString("X6");
+				textBoxBgColor.Text = "#" + rgb.ToString("X6");
 			}
 		}
 
