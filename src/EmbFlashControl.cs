@@ -286,8 +286,7 @@ namespace EmbFlashPlugin
 
 		private void textBoxSrc_TextChanged(object sender, System.EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_SRC);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_SRC));
 		}
 
 		public string FlashSrc
@@ -306,8 +305,7 @@ namespace EmbFlashPlugin
 
 		private void comboBoxQuality_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_QUALITY);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_QUALITY));
 		}
 
 		public string FlashQuality
@@ -355,8 +353,7 @@ namespace EmbFlashPlugin
 
 		private void textBoxWidth_TextChanged(object sender, EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_WIDTH);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_WIDTH));
 		}
 
 		public string FlashWidth
@@ -373,8 +370,7 @@ namespace EmbFlashPlugin
 
 		private void textBoxHeight_TextChanged(object sender, EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_HEIGHT);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_HEIGHT));
 		}
 
 		public string FlashHeight
@@ -391,8 +387,7 @@ namespace EmbFlashPlugin
 
 		private void textBoxName_TextChanged(object sender, EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_NAME);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_NAME));
 		}
 
 		public string FlashName
@@ -409,8 +404,7 @@ namespace EmbFlashPlugin
 
 		private void comboBoxAlign_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_ALIGN);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_ALIGN));
 		}
 
 		public string FlashAlign
@@ -445,8 +439,7 @@ namespace EmbFlashPlugin
 
 		private void textBoxBgColor_TextChanged(object sender, EventArgs e)
 		{
-			EmbFlashControlEvent ev = new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_BGCOLOR);
-			OnSettingsChanged(ev);
+			OnSettingsChanged(new EmbFlashControlEvent(EmbFlashControlEvent.EventType.E_BGCOLOR));
 		}
 	}
 }
